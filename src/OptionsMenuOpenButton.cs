@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Opens the options panel. That panel's close button hides the main menu.
+/// </summary>
+public class OptionsMenuOpenButton : MonoBehaviour
+{
+	public UnityEngine.GameObject optionsMenuObject;
+	
+	void OnClick ()
+	{
+		optionsMenuObject.SetActive(true);
+	}
+}

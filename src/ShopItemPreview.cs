@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class ShopItemPreview : MonoBehaviour {
+
+    public Transform previewPointTransform;
+    public GameObject previewObject;
+    private bool initialised = false;
+    /// <summary>
+    /// Static, so every preview shares one angle and a newly made preview starts at the same spin
+    /// as the others.
+    /// </summary>
+    private static Vector3 currentLocalRotation = Vector3.zero;
+    private Transform previewTransform;
+    public float rotationSpeed = 10f;
+
+	/// <summary>
+	/// InitialiseNow can be called before Start; the flag stops a second copy being spawned.
+	/// </summary>
+	private void Start(){
+        if (!initialised) {
+            InitialiseNow();
+        }
+    }
+
+    public void InitialiseNow() {
+        // create transform
+        GameObject currentTransform = (GameObject)Instantiate(previewObject);
+        currentTransform.transform.parent = transform;
+        // Uses world position so the preview lands on the point whatever the parent's transform.
+        currentTransform.transform.position = previewPointTransform.position;
+        currentTransform.transform.localEulerAngles = currentLocalRotation;
+        currentTransform.transform.localScale = Vector3.one;
+        previewTransform = currentTransform.transform;
+
+        initialised = true;
+    }
+
+    private void Update() {
+        // Each preview adds its own step to the shared angle, so several active previews spin
+        // faster together.
+        currentLocalRotation.y += rotationSpeed * Time.deltaTime;
+        previewTransform.localEulerAngles = currentLocalRotation;
+    }
+}
