@@ -1,5 +1,18 @@
 using UnityEngine;
 
+/// <summary>
+/// The menus NavigationManager switches between; Back is a request, not a menu.
+/// </summary>
+public enum NavigationMenuType
+{
+	Main,
+	Shop,
+	Garage,
+	Service,
+	Pull,
+	Back,
+}
+
 [System.Serializable]
 public class NavigationMenuItem
 {

@@ -1,5 +1,38 @@
 using UnityEngine;
 
+/// <summary>
+/// Each value is its category's index in PullMenu.pullCategories: the quick pull, then the five
+/// truck classes.
+/// </summary>
+public enum PullMenuCategoryType
+{
+	QuickPull,
+	WorkStock,
+	Turbo26,
+	Turbo30,
+	ProModified,
+	RWD,
+}
+
+/// <summary>
+/// The part or truck an event asks for; PullMenu checks each one.
+/// </summary>
+public enum PullMenuRequiredItemType
+{
+	None,
+	BatmowheelTurbo,
+	BullseyePowerTruck,
+	FuelPump,
+	Intercooler,
+	Rods,
+	StainlessDieselTruck,
+	TripleTurbo,
+	Hazy,
+	VitaBuilt,
+	WaterInjection,
+	Graze,
+}
+
 [System.Serializable]
 public class PullMenuItem
 {

@@ -1,5 +1,14 @@
 using UnityEngine;
 
+/// <summary>
+/// Each value is its category's index in ServiceMenu.serviceCategories.
+/// </summary>
+public enum ServiceMenuCategoryType {
+    Fuel,
+    EngineOil,
+    GearOil,
+}
+
 [System.Serializable]
 public class ServiceMenuItem {
     public string name;

@@ -1,5 +1,16 @@
 using UnityEngine;
 
+/// <summary>
+/// Each value is its category's index in ShopMenu.shopCategories.
+/// </summary>
+public enum ShopMenuCategoryType {
+    Trucks,
+    Engine,
+    Turbo,
+    Extras,
+    Points,
+}
+
 [System.Serializable]
 public class ShopMenuItem {
     public string name;

@@ -1,0 +1,34 @@
+// Stand-in for the Unity Ads plug-in (UnityEngine.Advertisements): always supported, ready once
+// initialised; Show answers as if the video were watched to the end.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult
+	{
+		Failed,
+		Skipped,
+		Finished,
+	}
+
+	public class ShowOptions
+	{
+		public Action<ShowResult> resultCallback;
+	}
+
+	public static class Advertisement
+	{
+		public static bool isSupported { get { return true; } }
+		public static bool isInitialized { get; private set; }
+
+		public static void Initialize(string gameId) { isInitialized = true; }
+
+		public static bool IsReady(string placementId) { return isInitialized; }
+
+		public static void Show(string placementId, ShowOptions options)
+		{
+			Console.WriteLine("Rewarded video shown");
+			options.resultCallback(ShowResult.Finished);
+		}
+	}
+}
