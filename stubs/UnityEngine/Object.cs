@@ -97,6 +97,11 @@ namespace UnityEngine
 			return components.OfType<T>().FirstOrDefault();
 		}
 
+		public T[] GetComponents<T>() where T : class
+		{
+			return components.OfType<T>().ToArray();
+		}
+
 		public T GetComponentInChildren<T>() where T : class
 		{
 			return GetComponentsInChildren<T>().FirstOrDefault();
