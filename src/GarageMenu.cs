@@ -57,10 +57,9 @@ public class GarageMenu : MonoBehaviour
 		SwitchMode(GarageMenuMode.Height);
 		
 		UISlider slider = heightSliderObject.GetComponent<UISlider>();
-		// The slider receives the stored height unscaled, while OnSliderChange doubles what the
-		// slider reports. A stored 0.6 therefore puts the slider at 0.6, and touching it again
-		// sets the height to 2 × slider value.
-		slider.sliderValue = this.currentTruckHeight;
+		// OnSliderChange doubles what the slider reports, so the slider gets half the stored
+		// height: a stored 0.6 puts it at 0.3, which reports back 0.6.
+		slider.sliderValue = this.currentTruckHeight / 2f;
 	}
 	
 	void OnDisable ()
