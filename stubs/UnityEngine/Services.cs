@@ -72,7 +72,9 @@ namespace UnityEngine
 			request = client.GetAsync(url);
 		}
 
-		public bool isDone { get { return request.IsCompleted; } }
+		// A frame lasts a 60th of a second of real time while the request is out, so the reply
+		// comes in game time as it would on a device.
+		public bool isDone { get { return ((IAsyncResult)request).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(1.0 / 60.0)); } }
 		public string text { get { Finish(); return body; } }
 		public string error { get { Finish(); return failure; } }
 
