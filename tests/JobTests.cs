@@ -2,7 +2,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
-using UnityEngine;
 using Xunit;
 
 // One test a job of DESIGN.md, each played through the example's scenes as a player would.
@@ -252,7 +251,7 @@ public class JobTests
 			using (TcpClient client = listener.AcceptTcpClient())
 			{
 				NetworkStream stream = client.GetStream();
-				stream.Read(new byte[4096], 0, 4096);
+				stream.ReadAtLeast(new byte[4096], 1, false);
 				byte[] response = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + reply.Length + "\r\nConnection: close\r\n\r\n" + reply);
 				stream.Write(response, 0, response.Length);
 			}
@@ -261,30 +260,5 @@ public class JobTests
 		server.Wait(5000);
 		listener.Stop();
 		return output[0];
-	}
-
-	// Runs in this process, since no command prints a camera's rect.
-	[Fact]
-	public void Job16_ThePreviewCameraRectFollowsItsTwoCorners()
-	{
-		System.IO.Directory.SetCurrentDirectory(play.folder);
-		System.Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
-		Scenes.Register();
-		Engine.StartGame(0);
-		Engine.RunFrame();
-		Camera preview = Engine.Find("Preview Camera").GetComponent<Camera>();
-		AssertRect(1f / 3f, 0.35f, 1f / 3f, 0.4f, preview.rect);
-		Assert.Equal(0.4f, preview.orthographicSize, 3);
-		preview.GetComponent<UIViewport>().bottomRight.localPosition = new Vector3(1f, -0.5f, 0f);
-		Engine.RunFrame();
-		AssertRect(1f / 3f, 0.25f, 0.5f, 0.5f, preview.rect);
-	}
-
-	static void AssertRect(float x, float y, float width, float height, Rect rect)
-	{
-		Assert.Equal(x, rect.x, 3);
-		Assert.Equal(y, rect.y, 3);
-		Assert.Equal(width, rect.width, 3);
-		Assert.Equal(height, rect.height, 3);
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity Ads plug-in (UnityEngine.Advertisements): always supported, ready once
-// initialised; Show answers as if the video were watched to the end.
+// initialised; Show answers as if the video were watched to the end, unless a test sets another result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -18,6 +18,9 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
+		// What the next video answers; only a test sets another.
+		public static ShowResult result = ShowResult.Finished;
+
 		public static bool isSupported { get { return true; } }
 		public static bool isInitialized { get; private set; }
 
@@ -28,7 +31,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string placementId, ShowOptions options)
 		{
 			Console.WriteLine("Rewarded video shown");
-			options.resultCallback(ShowResult.Finished);
+			options.resultCallback(result);
 		}
 	}
 }
