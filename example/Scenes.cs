@@ -62,7 +62,8 @@ public static class Scenes
 	{
 		Prefabs.Create();
 
-		// FadeManager keeps this object, and so every manager on it, across levels.
+		// FadeManager keeps this object, and so every manager on it, across levels. It is made first:
+		// the shop, which the navigation opens in its Awake, asks the PurchaseManager.
 		GameObject managers = Make("Managers");
 		managers.AddComponent<FadeManager>().loadingFont = new Font();
 		SoundManager sound = managers.AddComponent<SoundManager>();
