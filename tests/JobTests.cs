@@ -3,15 +3,13 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using Xunit;
+using static Play;
 
 // One test a job of DESIGN.md, each played through the example's scenes as a player would.
 public class JobTests
 {
 	readonly Play play = new Play();
 
-	static string Shown(string output, string name) { return Play.Shown(output, name); }
-
-	const string EnterQuickPull = Play.BuyFirstTruck + "click Pull Button\nclick Pull Action\nwait 5\n";
 
 	[Fact]
 	public void Job01_MenusOpenFromTheMainMenuAndBackLeavesAShopSubmenuFirst()
@@ -190,7 +188,7 @@ public class JobTests
 	[Fact]
 	public void Job11_AReachedTargetPaysInFullEarnsTheTrophyAndPostsTheQuickPullScore()
 	{
-		string[] o = play.Run(EnterQuickPull + "press Gas Thumb\nslide Gas Slider 1\nwait 5", "wait 9\nshow", "click Race Close\nwait 1\nshow");
+		string[] o = play.Run(Play.EnterQuickPull + "press Gas Thumb\nslide Gas Slider 1\nwait 5", "wait 9\nshow", "click Race Close\nwait 1\nshow");
 		Assert.Contains("Banner shown", o[0]);
 		Assert.StartsWith("Time : ", Shown(o[1], "Time Label"));
 		Assert.True(float.Parse(Shown(o[1], "Distance Label").Substring(11)) >= 180);
@@ -227,7 +225,7 @@ public class JobTests
 	[Fact]
 	public void Job14_TheExitButtonReturnsToTheMenuThroughTheFade()
 	{
-		string[] o = play.Run(EnterQuickPull + "click Exit Button\nshow", "wait 1\nshow");
+		string[] o = play.Run(Play.EnterQuickPull + "click Exit Button\nshow", "wait 1\nshow");
 		Assert.Equal("000", Shown(o[0], "Distance"));
 		Assert.Equal("Shop", Shown(o[1], "Shop Button Label"));
 		Assert.Null(Shown(o[1], "Distance"));

@@ -54,4 +54,5 @@ public class Play
 	}
 
 	public const string BuyFirstTruck = "click Shop Button\nclick Trucks\nwait 0.5\nclick Shop Action\nclick Back Button\nwait 0.5\nclick Back Button\n";
+	public const string EnterQuickPull = BuyFirstTruck + "click Pull Button\nclick Pull Action\nwait 5\n";
 }

@@ -1,13 +1,11 @@
 using Xunit;
+using static Play;
 
 // The rules, branches and error paths the jobs rest on, played through the example as well.
 public class RuleTests
 {
 	readonly Play play = new Play();
 
-	static string Shown(string output, string name) { return Play.Shown(output, name); }
-
-	const string QuickPull = Play.BuyFirstTruck + "click Pull Button\nclick Pull Action\nwait 5\n";
 	const string ShortDrive = "press Gas Thumb\nslide Gas Slider 1\nwait 1\nrelease Gas Thumb\nwait 10\nshow";
 
 	[Fact]
@@ -70,7 +68,7 @@ public class RuleTests
 	[Fact]
 	public void APullShortOfItsTargetPaysHalfForAQuickPullAndNothingForAClassPull()
 	{
-		string[] o = play.Run(QuickPull + ShortDrive);
+		string[] o = play.Run(Play.EnterQuickPull + ShortDrive);
 		Assert.Equal("Reward : 75 Pts", Shown(o[0], "Reward Label"));
 		Assert.Null(Shown(o[0], "Win Label"));
 		Assert.Contains("Leaderboard work_stock: ", o[0]);
