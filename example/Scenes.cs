@@ -88,7 +88,10 @@ public static class Scenes
 		OptionsMenuOpenButton optionsButton = Button<OptionsMenuOpenButton>("Options Button", mainMenu.transform, "Options");
 		Button<AchievementsButton>("Achievements Button", mainMenu.transform, "Achievements");
 
-		UIGrid bar = Make("Navigation Bar").AddComponent<UIGrid>();
+		// OptionsMenuCloseButton and PointsDialog hide and show the bar as a whole, while NavigationManager
+		// hides only the grid of buttons in it, on the main menu.
+		GameObject navigationBar = Make("Navigation Bar");
+		UIGrid bar = Make("Navigation Buttons", navigationBar.transform).AddComponent<UIGrid>();
 		bar.cellWidth = 160f;
 		Button<NavigationButton>("Back Button", bar.transform, "Back").buttonType = NavigationMenuType.Back;
 		NavigationMenuItem[] items = new NavigationMenuItem[5];
@@ -110,7 +113,7 @@ public static class Scenes
 		Button<OptionsMenuRestorePurchasesButton>("Restore Purchases", options.transform, "Restore Purchases");
 		OptionsMenuCloseButton close = Button<OptionsMenuCloseButton>("Options Close", options.transform, "Close");
 		close.optionsMenuObject = options;
-		close.navigationBarObject = bar.gameObject;
+		close.navigationBarObject = navigationBar;
 		close.mainMenuObject = mainMenu;
 		options.SetActive(false);
 
@@ -122,7 +125,7 @@ public static class Scenes
 		GameObject pointsDialog = Make("Points Dialog");
 		PointsDialog dialog = pointsDialog.AddComponent<PointsDialog>();
 		dialog.mainMenuObject = mainMenu;
-		dialog.navigationBarObject = bar.gameObject;
+		dialog.navigationBarObject = navigationBar;
 		Label("Points Message", pointsDialog.transform, "Your points have been topped up to 50.");
 		Button<PointsDialogCloseButton>("Points Close", pointsDialog.transform, "OK");
 

@@ -33,11 +33,13 @@ public class JobTests
 	public void Job02_BelowFiftyPointsTheDialogTopsThemUpAndClosingItBringsTheMenuBack()
 	{
 		play.Save("Credits", "int", 12);
-		string[] o = play.Run("show", "click Points Close\nshow");
+		string[] o = play.Run("show", "click Points Close\nshow", "click Garage Button\nshow");
 		Assert.Equal("Your points have been topped up to 50.", Shown(o[0], "Points Message"));
 		Assert.Null(Shown(o[0], "Shop Button Label"));
 		Assert.Null(Shown(o[1], "Points Message"));
 		Assert.Equal("Shop", Shown(o[1], "Shop Button Label"));
+		Assert.Null(Shown(o[1], "Back Button Label"));
+		Assert.Equal("Back", Shown(o[2], "Back Button Label"));
 		Assert.Equal("50", play.Saved("Credits"));
 	}
 
@@ -211,6 +213,7 @@ public class JobTests
 		Assert.Equal("Unchecked", Shown(o[1], "Music Tick"));
 		Assert.Equal("Unchecked", Shown(o[1], "Sound FX Tick"));
 		Assert.Equal("Shop", Shown(o[2], "Shop Button Label"));
+		Assert.Null(Shown(o[2], "Back Button Label"));
 		string[] again = play.Run("click Options Button\nshow");
 		Assert.Equal("Unchecked", Shown(again[0], "Music Tick"));
 		Assert.Equal("Unchecked", Shown(again[0], "Sound FX Tick"));
