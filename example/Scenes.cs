@@ -91,15 +91,15 @@ public static class Scenes
 		// OptionsMenuCloseButton and PointsDialog hide and show the bar as a whole, while NavigationManager
 		// hides only the grid of buttons in it, on the main menu.
 		GameObject navigationBar = Make("Navigation Bar");
-		UIGrid bar = Make("Navigation Buttons", navigationBar.transform).AddComponent<UIGrid>();
-		bar.cellWidth = 160f;
-		Button<NavigationButton>("Back Button", bar.transform, "Back").buttonType = NavigationMenuType.Back;
+		UIGrid buttonGrid = Make("Navigation Buttons", navigationBar.transform).AddComponent<UIGrid>();
+		buttonGrid.cellWidth = 160f;
+		Button<NavigationButton>("Back Button", buttonGrid.transform, "Back").buttonType = NavigationMenuType.Back;
 		NavigationMenuItem[] items = new NavigationMenuItem[5];
 		items[0] = new NavigationMenuItem { menuType = NavigationMenuType.Main, menuObject = mainMenu };
 		GameObject[] menuObjects = { BuildShop(), BuildGarage(), BuildService(), BuildPullMenu() };
 		for (int i = 0; i < menus.Length; i++)
 		{
-			NavigationButton navButton = Button<NavigationButton>("Nav " + menus[i], bar.transform, menus[i]);
+			NavigationButton navButton = Button<NavigationButton>("Nav " + menus[i], buttonGrid.transform, menus[i]);
 			navButton.buttonType = (NavigationMenuType)(i + 1);
 			items[i + 1] = new NavigationMenuItem { menuType = navButton.buttonType, menuObject = menuObjects[i], menuButtonSprite = navButton.GetComponent<UISprite>() };
 		}
@@ -118,7 +118,7 @@ public static class Scenes
 		options.SetActive(false);
 
 		NavigationManager navigation = Make("Navigation").AddComponent<NavigationManager>();
-		navigation.menuButtonGrid = bar;
+		navigation.menuButtonGrid = buttonGrid;
 		navigation.menuItems = items;
 
 		// Made after the navigation, so that its Start comes after the one that shows the main menu.
