@@ -131,7 +131,7 @@ public class AdvertsManager : MonoBehaviour {
 					watchingFullscreenFromServiceMenu = false;
 				}	
 			};
-			UnityEngine.Advertisements.Advertisement.Show(null, showOptions);	
+			UnityEngine.Advertisements.Advertisement.Show("rewardedVideo", showOptions);	
 		}
 	}
 	

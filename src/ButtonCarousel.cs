@@ -27,8 +27,8 @@ public class ButtonCarousel : MonoBehaviour {
         instance.layer = buttonGrid.gameObject.layer;
         instance.transform.parent = buttonGrid.transform;
         instance.transform.localScale = Vector3.one;
-        // Names carry the list count because the grid is sorted, which keeps buttons in the order
-        // they were added.
+        // Names carry the list count. The grid is not sorted, so buttons stay in the order they
+        // were added; a name sort would put button 10 before button 2.
         instance.name = "Submenu Button " + subCategoryButtonList.Count.ToString();
 
         // configure instance
@@ -42,7 +42,7 @@ public class ButtonCarousel : MonoBehaviour {
 
     public void ApplyAddedButtons() {
         // reposition grid
-        buttonGrid.sorted = true;
+        buttonGrid.sorted = false;
         buttonGrid.Reposition();
         buttonGrid.repositionNow = true;
     }

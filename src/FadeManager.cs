@@ -15,6 +15,7 @@ public class FadeManager : MonoBehaviour {
 	public AnimationCurve fadeCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
 	
 	bool fading = false;
+	public bool isFading { get { return fading; } }
 
 	Color fadeColour = Color.white;
 

@@ -13,8 +13,8 @@ public class GarageMenuCategoryButton : MonoBehaviour
 	
 	void Awake ()
 	{
-		// The list is static and only ever grows. Entries left behind when buttons are destroyed
-		// are skipped by the null check in HighlightSelf.
+		// The list is static. Entries left behind when buttons are destroyed are dropped here.
+		garageMenuButtons.RemoveAll(button => button == null);
 		garageMenuButtons.Add(this);
 	}
 	

@@ -117,9 +117,9 @@ public class ItemCarousel : MonoBehaviour
 	
 	public void ApplyAddedCarouselItems ()
 	{
-		// Sorted repositioning puts the grid children in name order. Names use the unpadded count,
-		// so "Item 10" is placed before "Item 2".
-		itemGrid.sorted = true;
+		// The grid keeps its children in the order they were added, which is the list order; a name
+		// sort would place "Item 10" before "Item 2".
+		itemGrid.sorted = false;
         itemGrid.Reposition();
         itemGrid.repositionNow = true;
 	}
@@ -128,13 +128,19 @@ public class ItemCarousel : MonoBehaviour
 	{
 		for (int i = 0; i < carouselItems.Count; i++)
 		{
+			// Taken off the grid first: the destroy waits for the end of the frame, and the grid
+			// lays out the new items before then.
+			carouselItems[i].transform.parent = null;
 			Destroy(carouselItems[i]);
 		}
 		
 		carouselItems.Clear();
 		this.currentItem = 0;
 		this.numberOfItems = 0;
-		// The grid is moved back to the origin so a new item list starts on its first cell.
+		// A running slide is stopped and the grid moved back to the origin, so a new item list
+		// starts on its first cell.
+		StopCoroutine("DoMoveToCurrentItem");
+		isMoving = false;
 		itemGrid.transform.localPosition = Vector3.zero;
 	}
 	

@@ -127,7 +127,7 @@ public class PullMenu : MonoBehaviour
 			
 			currentPullCategoryNumber = currentCategoryIndex;
 			currentPullItemNumber = itemCarousel.currentItem;
-			trophyObject.SetActive(IsCurrentPullCompleted());
+			trophyObject.SetActive(ShopMenu.instance.currentTruck != null && IsCurrentPullCompleted());
 			
 			raceNameLabel.text = currentItem.name;
 			raceInfoLabel.text = currentItem.raceInfo;
@@ -184,6 +184,10 @@ public class PullMenu : MonoBehaviour
 	/// </summary>
 	public void PerformButtonAction ()
 	{
+		// A second tap while the fade to the pull runs would charge the entry again.
+		if (FadeManager.instance.isFading)
+			return;
+		
 		if (CurrentTruckQualifiesForCurrentRace())
 		{
 			if (TruckManager.gearOil < 4 || TruckManager.engineOil < 3 || TruckManager.fuel < 6)

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Registers itself in a static list so any button can grey out the others; the list is never
-/// pruned, so destroyed buttons stay in it as null entries.
+/// Registers itself in a static list so any button can grey out the others; each new button drops
+/// the destroyed, null entries from it.
 /// </summary>
 public class PullMenuCategoryButton : MonoBehaviour {
     public PullMenuCategoryType category;
@@ -12,6 +12,7 @@ public class PullMenuCategoryButton : MonoBehaviour {
     public static List<PullMenuCategoryButton> pullMenuButtons = new List<PullMenuCategoryButton>();
 
     private void Awake() {
+        pullMenuButtons.RemoveAll(button => button == null);
         pullMenuButtons.Add(this);
     }
 

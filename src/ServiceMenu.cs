@@ -37,6 +37,7 @@ public class ServiceMenu : MonoBehaviour {
     public ServiceMenuCategory[] serviceCategories;
     private int currentCategoryIndex;
     private int lastItemIndex = -1;
+    private bool lastAdvertReady;
 
 	private void Awake(){
         instance = this;
@@ -48,8 +49,8 @@ public class ServiceMenu : MonoBehaviour {
     }
 
     private void Update() {
-        // update item details
-        if (itemCarousel.currentItem != lastItemIndex) {
+        // update item details when the item or the advert's readiness changes
+        if (itemCarousel.currentItem != lastItemIndex || AdvertsManager.instance.fullScreenAdvertReady != lastAdvertReady) {
             // Assumes the carousel index is valid for the current category's items; an empty
             // category would throw here.
             ServiceMenuItem currentItem = serviceCategories[currentCategoryIndex].items[itemCarousel.currentItem];
@@ -97,6 +98,7 @@ public class ServiceMenu : MonoBehaviour {
 
             // update current item index
             lastItemIndex = itemCarousel.currentItem;
+            lastAdvertReady = AdvertsManager.instance.fullScreenAdvertReady;
         }
     }
 

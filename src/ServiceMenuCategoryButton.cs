@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Same pattern as the pull menu buttons: a static registry that may hold destroyed, null entries.
+/// Same pattern as the pull menu buttons: a static registry, from which each new button drops the
+/// destroyed, null entries.
 /// </summary>
 public class ServiceMenuCategoryButton : MonoBehaviour {
     public ServiceMenuCategoryType category;
@@ -11,6 +12,7 @@ public class ServiceMenuCategoryButton : MonoBehaviour {
     public static List<ServiceMenuCategoryButton> serviceMenuButtons = new List<ServiceMenuCategoryButton>();
 
     private void Awake() {
+        serviceMenuButtons.RemoveAll(button => button == null);
         serviceMenuButtons.Add(this);
     }
 

@@ -36,9 +36,9 @@ public class ShopItemPreview : MonoBehaviour {
     }
 
     private void Update() {
-        // Each preview adds its own step to the shared angle, so several active previews spin
-        // faster together.
-        currentLocalRotation.y += rotationSpeed * Time.deltaTime;
+        // The shared angle follows the time, so several active previews spin together at
+        // rotationSpeed.
+        currentLocalRotation.y = rotationSpeed * Time.time;
         previewTransform.localEulerAngles = currentLocalRotation;
     }
 }

@@ -76,6 +76,7 @@ public class ShopMenu : MonoBehaviour {
 	[HideInInspector]
 	public int lastItemIndex = -1;
 	
+	bool lastAdvertReady;
 	int currentCategoryIndex = -1;
 	int currentSubCategoryIndex = 0;
 	
@@ -154,9 +155,9 @@ public class ShopMenu : MonoBehaviour {
 			return;	
 		}
 		
-		// Labels and graph are only rebuilt when the carousel index changes; setting lastItemIndex
-		// to -1 forces a refresh after a purchase or install.
-		if(itemCarousel.currentItem != lastItemIndex) 
+		// Labels and graph are only rebuilt when the carousel index or the advert's readiness
+		// changes; setting lastItemIndex to -1 forces a refresh after a purchase or install.
+		if(itemCarousel.currentItem != lastItemIndex || AdvertsManager.instance.fullScreenAdvertReady != lastAdvertReady) 
 		{
 			
 			ShopMenuItem selectedItem = shopCategories[currentCategoryIndex].subCategories[currentSubCategoryIndex].items[itemCarousel.currentItem];
@@ -239,6 +240,7 @@ public class ShopMenu : MonoBehaviour {
 			}
 			
 			lastItemIndex = itemCarousel.currentItem;	
+			lastAdvertReady = AdvertsManager.instance.fullScreenAdvertReady;
 		}	
 	}
 	

@@ -34,6 +34,22 @@ public class InProcess
 		AssertRect(1f / 3f, 0.25f, 0.5f, 0.5f, preview.rect);
 	}
 
+	[Fact]
+	public void Job03_ACarouselOfElevenItemsLaysThemOutInListOrder()
+	{
+		Engine.Find("Service Button").SendMessage("OnClick", null);
+		Engine.RunFrame();
+		ItemCarousel carousel = ServiceMenu.instance.itemCarousel;
+		carousel.ClearItems();
+		for (int i = 0; i < 11; i++)
+			carousel.AddItem("Diesel");
+		carousel.ApplyAddedCarouselItems();
+		Engine.RunFrame();
+		Assert.Equal(2 * carousel.itemGrid.cellWidth, carousel.itemGrid.transform.FindChild("Item 2").localPosition.x);
+		Engine.Find("Back Button").SendMessage("OnClick", null);
+		Engine.RunFrame();
+	}
+
 	static void AssertRect(float x, float y, float width, float height, Rect rect)
 	{
 		Assert.Equal(x, rect.x, 3);

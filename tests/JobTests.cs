@@ -108,7 +108,7 @@ public class JobTests
 		string[] o = play.Run(Play.BuyFirstTruck + "click Shop Button\nclick Points\nwait 0.5\nclick Shop Right\nshow", "click Shop Action\nshow");
 		Assert.Equal("FREE", Shown(o[0], "Item Cost"));
 		Assert.Equal("Cash In", Shown(o[0], "Shop Action Label"));
-		Assert.Contains("Rewarded video shown", o[1]);
+		Assert.Contains("Video shown: rewardedVideo", o[1]);
 		Assert.Equal("120", Shown(o[1], "Credits"));
 	}
 
@@ -147,7 +147,7 @@ public class JobTests
 		Assert.Equal("Full", Shown(o[1], "Service Action Label"));
 		Assert.Equal("Free Engine Oil", Shown(o[2], "Service Item Name"));
 		Assert.Equal("Fill Up", Shown(o[2], "Service Action Label"));
-		Assert.Contains("Rewarded video shown", o[3]);
+		Assert.Contains("Video shown: rewardedVideo", o[3]);
 		Assert.Equal("Full", Shown(o[3], "Service Action Label"));
 		Assert.Equal("GreenLight", Shown(o[3], "Engine Oil Light"));
 		Assert.Equal("100", play.Saved("Work Stock Truck Fuel"));
@@ -158,7 +158,7 @@ public class JobTests
 	public void Job09_EnteringAnEventChargesTheEntryUsesTheFluidsAndLoadsThePull()
 	{
 		play.Save("Pull 1 0 Completed", "string", "True");
-		string[] o = play.Run(Play.BuyFirstTruck + "click Pull Button\nshow", "click Work Stock Tab\nshow", "click Quick Pull Tab\nclick Pull Action\nwait 1\nshow");
+		string[] o = play.Run(Play.BuyFirstTruck + "click Pull Button\nshow", "click Work Stock Tab\nshow", "click Quick Pull Tab\nclick Pull Action\nclick Pull Action\nwait 1\nshow");
 		Assert.Equal("Quick Pull", Shown(o[0], "Race Name"));
 		Assert.Equal("50 Pts", Shown(o[0], "Race Entry"));
 		Assert.Equal("Enter", Shown(o[0], "Pull Action Label"));

@@ -1,5 +1,6 @@
 // Stand-in for the Unity Ads plug-in (UnityEngine.Advertisements): always supported, ready once
-// initialised; Show answers as if the video were watched to the end, unless a test sets another result.
+// initialised; Show prints the placement it shows (null is the default one) and answers as if the
+// video were watched to the end, unless a test sets another result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -30,7 +31,7 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string placementId, ShowOptions options)
 		{
-			Console.WriteLine("Rewarded video shown");
+			Console.WriteLine("Video shown: " + (placementId ?? "the default placement"));
 			options.resultCallback(result);
 		}
 	}
