@@ -23,14 +23,14 @@ public class ShopItemPreview : MonoBehaviour {
     }
 
     public void InitialiseNow() {
-        // create transform
-        GameObject currentTransform = (GameObject)Instantiate(previewObject);
-        currentTransform.transform.parent = transform;
+        // create the preview instance
+        GameObject previewInstance = (GameObject)Instantiate(previewObject);
+        previewInstance.transform.parent = transform;
         // Uses world position so the preview lands on the point whatever the parent's transform.
-        currentTransform.transform.position = previewPointTransform.position;
-        currentTransform.transform.localEulerAngles = currentLocalRotation;
-        currentTransform.transform.localScale = Vector3.one;
-        previewTransform = currentTransform.transform;
+        previewInstance.transform.position = previewPointTransform.position;
+        previewInstance.transform.localEulerAngles = currentLocalRotation;
+        previewInstance.transform.localScale = Vector3.one;
+        previewTransform = previewInstance.transform;
 
         initialised = true;
     }
