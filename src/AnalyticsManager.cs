@@ -11,9 +11,7 @@ public class AnalyticsManager : MonoBehaviour {
 	/// error lets play go on.
 	/// </summary>
 	private IEnumerator DoAnalytics() {
-		string analyticsUrl = string.Empty;
-
-			analyticsUrl = ("http://www.gamestudio.example/Diesel2K13/Android/analytics.php");
+		string analyticsUrl = "http://www.gamestudio.example/Diesel2K13/Android/analytics.php";
 				
 			WWW request = new WWW(analyticsUrl);
 			yield return request;
