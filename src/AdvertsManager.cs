@@ -26,8 +26,8 @@ public class AdvertsManager : MonoBehaviour {
 	
 	public bool fullScreenAdvertReady {
 		get {
-			if(UnityEngine.Advertisements.Advertisement.isSupported && UnityEngine.Advertisements.Advertisement.isInitialized) {
-				return UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo");
+			if(Advertisement.isSupported && Advertisement.isInitialized) {
+				return Advertisement.IsReady("rewardedVideo");
 			} else {
 				return false;
 			}
@@ -103,10 +103,10 @@ public class AdvertsManager : MonoBehaviour {
 	}
 	
 	public void ShowInterstitialAdvert(bool fromServiceMenu = false) {
-		if(!UnityEngine.Advertisements.Advertisement.isSupported || !UnityEngine.Advertisements.Advertisement.isInitialized) {
+		if(!Advertisement.isSupported || !Advertisement.isInitialized) {
 			return;	
 		}
-		if(UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo")) {
+		if(Advertisement.IsReady("rewardedVideo")) {
 			// The flag stops one video from paying out twice if the result callback fires more
 			// than once.
 			hasReceivedAwardSinceLastRequest = false;
@@ -131,7 +131,7 @@ public class AdvertsManager : MonoBehaviour {
 					watchingFullscreenFromServiceMenu = false;
 				}	
 			};
-			UnityEngine.Advertisements.Advertisement.Show("rewardedVideo", showOptions);	
+			Advertisement.Show("rewardedVideo", showOptions);	
 		}
 	}
 	

@@ -20,18 +20,18 @@ public class GarageMenu : MonoBehaviour
 {
 	public static GarageMenu instance;
 	
-	public UnityEngine.GameObject itemPreviewPrefab;
+	public GameObject itemPreviewPrefab;
 	public Transform selectionPanelTransform;
 	
 	public UILabel itemDescriptionLabel;
 	public UILabel actionButtonLabel;
 
-	public UnityEngine.GameObject[] navigationObjects;
-	public UnityEngine.GameObject heightSliderObject;
+	public GameObject[] navigationObjects;
+	public GameObject heightSliderObject;
 	
 	float currentTruckHeight = 0;
 	
-	UnityEngine.GameObject previewObject;
+	GameObject previewObject;
 	
 	WheelManager previewWheelManager;
 	
@@ -316,7 +316,7 @@ public class GarageMenu : MonoBehaviour
 			Destroy(previewObject);
 			
 		// Create a container for the preview.
-		previewObject = new UnityEngine.GameObject("3D Preview");
+		previewObject = new GameObject("3D Preview");
 		previewObject.transform.parent = selectionPanelTransform;
 		previewObject.transform.localPosition = Vector3.zero;
 		// The preview is pulled 0.2 toward the camera in local z so it draws in front of the
@@ -325,7 +325,7 @@ public class GarageMenu : MonoBehaviour
 		previewObject.transform.localScale = Vector3.one;
 		
 		// Create a preview object.
-		UnityEngine.GameObject turntableObject = (UnityEngine.GameObject)Instantiate(itemPreviewPrefab);
+		GameObject turntableObject = (GameObject)Instantiate(itemPreviewPrefab);
 		
 		// Get shop preview component on the turntable preview object.
 		ShopItemPreview shopPreview = turntableObject.GetComponent<ShopItemPreview>();

@@ -19,11 +19,11 @@ public class ItemCarousel : MonoBehaviour
 	
 	public UIAtlas carouselItemsAtlas;
 	
-	public UnityEngine.GameObject itemPreviewPrefab;
+	public GameObject itemPreviewPrefab;
 	
 	private bool isMoving = false;
 	
-	List<UnityEngine.GameObject> carouselItems = new List<UnityEngine.GameObject>();
+	List<GameObject> carouselItems = new List<GameObject>();
 	
 	void OnEnable ()
 	{
@@ -33,7 +33,7 @@ public class ItemCarousel : MonoBehaviour
 	public void AddItem (string itemSpriteName)
 	{
 		// Create item.
-		UnityEngine.GameObject newCarouselItem = new UnityEngine.GameObject("Item " + carouselItems.Count.ToString());
+		GameObject newCarouselItem = new GameObject("Item " + carouselItems.Count.ToString());
 		UISprite newCarouselItemSprite = newCarouselItem.AddComponent<UISprite>();
 		
 		// Set item's layer to the same as itemGrid.
@@ -58,7 +58,7 @@ public class ItemCarousel : MonoBehaviour
 		public void AddItem (Texture itemTexture)
 	{
 		// Create item.
-		UnityEngine.GameObject newCarouselItem = new UnityEngine.GameObject("Item " + carouselItems.Count.ToString());
+		GameObject newCarouselItem = new GameObject("Item " + carouselItems.Count.ToString());
 		UITexture newCarouselItemTexture = newCarouselItem.AddComponent<UITexture>();
 		
 		// Set item's layer to the same as itemGrid.
@@ -80,10 +80,10 @@ public class ItemCarousel : MonoBehaviour
 	/// The "3D" in the object name is the marker MoveLeft and MoveRight check to choose toggling
 	/// over sliding.
 	/// </summary>
-	public void AddItem (UnityEngine.GameObject itemObject)
+	public void AddItem (GameObject itemObject)
 	{
 		// Create item.
-		UnityEngine.GameObject newCarouselItem = new UnityEngine.GameObject("Item 3D " + carouselItems.Count.ToString());
+		GameObject newCarouselItem = new GameObject("Item 3D " + carouselItems.Count.ToString());
 		
 		// Place it.
 		newCarouselItem.transform.parent = itemGrid.transform;
@@ -92,7 +92,7 @@ public class ItemCarousel : MonoBehaviour
 		newCarouselItem.transform.localScale = Vector3.one;
 		
 		// Create a preview object.
-		UnityEngine.GameObject turntableObject = (UnityEngine.GameObject)Instantiate(itemPreviewPrefab);
+		GameObject turntableObject = (GameObject)Instantiate(itemPreviewPrefab);
 		
 		// Get shop preview component on the turntable preview object.
 		ShopItemPreview shopPreview = turntableObject.GetComponent<ShopItemPreview>();

@@ -17,7 +17,7 @@ public enum NavigationMenuType
 public class NavigationMenuItem
 {
 	public NavigationMenuType menuType;
-	public UnityEngine.GameObject menuObject;
+	public GameObject menuObject;
 	public UISprite menuButtonSprite;
 }
 

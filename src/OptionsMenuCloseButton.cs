@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class OptionsMenuCloseButton : MonoBehaviour
 {
-	public UnityEngine.GameObject optionsMenuObject;
+	public GameObject optionsMenuObject;
 	
-	public UnityEngine.GameObject navigationBarObject;
-	public UnityEngine.GameObject mainMenuObject;
+	public GameObject navigationBarObject;
+	public GameObject mainMenuObject;
 	
 	void OnEnable ()
 	{

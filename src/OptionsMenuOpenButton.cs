@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class OptionsMenuOpenButton : MonoBehaviour
 {
-	public UnityEngine.GameObject optionsMenuObject;
+	public GameObject optionsMenuObject;
 	
 	void OnClick ()
 	{

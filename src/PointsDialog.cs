@@ -9,8 +9,8 @@ public class PointsDialog : MonoBehaviour
 	public static bool hasChecked = false;
 	public static PointsDialog instance = null;
 	
-	public UnityEngine.GameObject mainMenuObject;	
-	public UnityEngine.GameObject navigationBarObject;
+	public GameObject mainMenuObject;	
+	public GameObject navigationBarObject;
 	
 	void Awake ()
 	{

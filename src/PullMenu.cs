@@ -74,12 +74,12 @@ public class PullMenu : MonoBehaviour
 	public UILabel racePayoutLabel;
 	public UILabel raceActionButtonLabel;
 
-	public UnityEngine.GameObject trophyObject;
+	public GameObject trophyObject;
 	
-	public UnityEngine.GameObject buttonsObject;
-	public UnityEngine.GameObject infoPanelObject;
-	public UnityEngine.GameObject selectionPanelObject;
-	public UnityEngine.GameObject buyTruckPopupObject;
+	public GameObject buttonsObject;
+	public GameObject infoPanelObject;
+	public GameObject selectionPanelObject;
+	public GameObject buyTruckPopupObject;
 	
 	public PullMenuCategory[] pullCategories;
 	

@@ -115,7 +115,7 @@ public class TruckManager : MonoBehaviour {
 		if(currentRPM > 500){
 			// EGT ignores the pedal; above 500 RPM it flickers by up to one unit around maxEgt, on
 			// a scale of 24.
-			GaugeManager.instance.egtDial.normalisedValue = (maxEgt + UnityEngine.Random.Range(-1f, 1f)) / 24;
+			GaugeManager.instance.egtDial.normalisedValue = (maxEgt + Random.Range(-1f, 1f)) / 24;
 		}else{
 			GaugeManager.instance.egtDial.normalisedValue = (maxEgt) / 24;
 		}
